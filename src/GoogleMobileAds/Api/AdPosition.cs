@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Screen edge for a banner, passed to CreateBannerView.
+    /// </summary>
+    public enum AdPosition
+    {
+        Top,
+        Bottom
+    }
+}
