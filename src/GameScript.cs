@@ -133,6 +133,7 @@ public class GameScript : MonoBehaviour
 
                 AndroidJavaClass obj = new AndroidJavaClass("com.garlavik.textroulette.PSMS");
                 obj.CallStatic("SendMessage", new object[] { randomContact, randomText });
+                obj.Dispose();
 
                 // Edited labels are kept for later rounds without duplicates; when the list
                 // exceeds 250 the oldest entry goes first, so it levels off at about 251.

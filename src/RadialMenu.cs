@@ -99,7 +99,10 @@ public class RadialMenu : MonoBehaviour {
                     v = Quaternion.AngleAxis(myAngle, Vector3.forward) * v;
                 }
                 myAngle = Mathf.Lerp(myAngle, angle, Time.deltaTime * 10);
+                // Lerp only approaches the target, so a near angle is snapped to it and laid out
+                // once more before the step ends.
                 if (myAngle >= angle) state = 4;
+                else if (angle - myAngle < 0.01f) myAngle = angle;
                 break;
 
             case 4://Menu is open and ready to use

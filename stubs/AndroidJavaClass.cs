@@ -1,10 +1,10 @@
 // Stand-in for Unity's bridge to Android Java: there is no Java VM here, so a static call is
-// printed as one line, className.method(arg1, arg2).
+// printed as one line, className.method(arg1, arg2), and there is no handle to release.
 using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         string className;
 
@@ -16,6 +16,10 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args)
         {
             Console.WriteLine(className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,8 @@ public class GameTests : IDisposable
         scene.Wait(2);
 
         Assert.True(game.textMenu.GetState());
+        // The ring has stopped turning out and rests in the open state.
+        Assert.Equal(4, typeof(RadialMenu).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.textMenu));
         for (int i = 0; i < 4; i++)
         {
             Transform item = game.textMenu.menuItems[i].transform;
