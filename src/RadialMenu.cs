@@ -21,7 +21,7 @@ public class RadialMenu : MonoBehaviour {
     float myAngle;
     float angle;
     float boxWidth;
-    Vector3 angle2;
+    Vector3 itemDirection;
     float rotationAngle;
     int index;
 	bool isOpen;
@@ -82,16 +82,16 @@ public class RadialMenu : MonoBehaviour {
                     pos.y = 0 + v.y;
                     pos.z = 0;
                     menuItems[i].transform.localPosition = pos;
-                    angle2 = new Vector3(v.x, v.y);
+                    itemDirection = new Vector3(v.x, v.y);
                     // The reference points the same way as the first item, so that item stays
                     // unturned and the rest turn by their offset.
                     if (radius > 0)
                     {
-                        rotationAngle = SignedAngleBetween(Vector3.right, angle2);
+                        rotationAngle = SignedAngleBetween(Vector3.right, itemDirection);
                     }
                     else
                     {
-                        rotationAngle = SignedAngleBetween(Vector3.left, angle2);
+                        rotationAngle = SignedAngleBetween(Vector3.left, itemDirection);
                     }
                     menuItems[i].transform.localEulerAngles = new Vector3(0,0,rotationAngle);
                     // Item i lands at i times myAngle from the start vector; with four items and
@@ -117,14 +117,14 @@ public class RadialMenu : MonoBehaviour {
                     pos.y = 0 + v.y;
                     pos.z = 0;
                     menuItems[i].transform.localPosition = pos;
-                    angle2 = new Vector3(v.x, v.y);
+                    itemDirection = new Vector3(v.x, v.y);
                     if (radius > 0)
                     {
-                        rotationAngle = SignedAngleBetween(Vector3.right, angle2);
+                        rotationAngle = SignedAngleBetween(Vector3.right, itemDirection);
                     }
                     else
                     {
-                        rotationAngle = SignedAngleBetween(Vector3.left, angle2);
+                        rotationAngle = SignedAngleBetween(Vector3.left, itemDirection);
                     }
                     menuItems[i].transform.localEulerAngles = new Vector3(0, 0, rotationAngle);
                     v = Quaternion.AngleAxis(myAngle, Vector3.forward) * v;
@@ -185,8 +185,7 @@ public class RadialMenu : MonoBehaviour {
     {
         float angle = Vector3.Angle(a, b);
         float sign = Mathf.Sign(Vector3.Dot(Vector3.forward, Vector3.Cross(a, b)));
-        float signed_angle = angle * sign;
 
-        return signed_angle;
+        return angle * sign;
     }
 }
