@@ -26,8 +26,8 @@ public class GameScript : MonoBehaviour
     public UIButton randButton;
 
     //Scripts
-    SpinScript spinScript1;
-    SpinScript spinScript2;
+    SpinScript textSpinScript;
+    SpinScript contactSpinScript;
     int[] contactIDs;
     string[] texts;
     List<string> textList;
@@ -78,8 +78,8 @@ public class GameScript : MonoBehaviour
         }
         
         Contacts.LoadContactList();
-        spinScript1 = textButton.gameObject.GetComponent<SpinScript>();
-        spinScript2 = contactButton.gameObject.GetComponent<SpinScript>();
+        textSpinScript = textButton.gameObject.GetComponent<SpinScript>();
+        contactSpinScript = contactButton.gameObject.GetComponent<SpinScript>();
 
         Randomize();
 	}
@@ -103,8 +103,8 @@ public class GameScript : MonoBehaviour
         // Spinning waits for both menus to close so the labels it rerolls are not left open.
         if (randPressed && !textMenu.GetState() && !contactMenu.GetState())
         {
-            spinScript1.DoSpin(3.0f, 10800.0f);
-            spinScript2.DoSpin(3.0f, 10800.0f);
+            textSpinScript.DoSpin(3.0f, 10800.0f);
+            contactSpinScript.DoSpin(3.0f, 10800.0f);
 
             randPressed = false;
             reset = true;
@@ -112,8 +112,8 @@ public class GameScript : MonoBehaviour
 
         if (playPressed && !textMenu.GetState() && !contactMenu.GetState())
         {
-            spinScript1.DoSpin(3.0f, 10800.0f);
-            spinScript2.DoSpin(3.0f, 10800.0f);
+            textSpinScript.DoSpin(3.0f, 10800.0f);
+            contactSpinScript.DoSpin(3.0f, 10800.0f);
 
             playPressed = false;
             reset = true;
@@ -122,7 +122,7 @@ public class GameScript : MonoBehaviour
 
         // This runs only after both dials stop, so the message and contact are taken from what was
         // on screen when the spin ended, before Randomize replaces it.
-        if (reset && !spinScript1.isSpinning() && !spinScript2.isSpinning())
+        if (reset && !textSpinScript.isSpinning() && !contactSpinScript.isSpinning())
         {
             if (sendText)
             {
@@ -181,7 +181,7 @@ public class GameScript : MonoBehaviour
         {
             // Range with an int upper bound excludes it, so the index stays valid, but an empty
             // contact list gives index 0 and fails.
-            int randomContact = (Random.Range(0, Contacts.ContactsList.Count));
+            int randomContact = Random.Range(0, Contacts.ContactsList.Count);
             Contact contact = Contacts.ContactsList[randomContact];
             contactLabels[i].text = contact.FirstName + " " + contact.LastName + " [FF0000]" + contact.Phones[0] + "[-]";
             contactIDs[i] = randomContact;
